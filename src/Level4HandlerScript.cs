@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Level4HandlerScript : MonoBehaviour
+{
+    public GameObject firstcamera, maincamera;
+    
+
+
+    void Start()
+    {
+   }
+
+
+
+}

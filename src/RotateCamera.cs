@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class RotateCamera : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	
+		// The method name is passed as a string, so renaming gameCompleteCall stops the call.
+		Invoke ("gameCompleteCall", 2.0f);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		transform.Rotate (transform.eulerAngles.x, transform.eulerAngles.y * Time.deltaTime, transform.eulerAngles.z);
+	}
+	public void gameCompleteCall()
+	{
+		
+		FindObjectOfType<GameplayScript>().ShowGameComplete();
+	}
+}
