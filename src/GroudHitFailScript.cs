@@ -18,7 +18,7 @@ public class GroudHitFailScript : MonoBehaviour
 
         if(other.gameObject.tag == "Ground")
         {
-            
+            FindObjectOfType<GameplayScript>().ShowGameOver();
         }
 
 
