@@ -9,8 +9,8 @@ public class MyVehicleManagerScript : MonoBehaviour
 	
 	void Awake()
 	{
-		// SelectedBus is 1-based. A missing key gives 0, and index -1 throws.
-		defaultVehicle = PlayerPrefs.GetInt ("SelectedBus");
+		// SelectedBus is 1-based; before a bus is chosen it reads as 1, as in the other readers.
+		defaultVehicle = PlayerPrefs.GetInt ("SelectedBus", 1);
 		SelectedVehicle = Vehicles [defaultVehicle-1];
 		SelectedVehicle.SetActive (true);
 	}
