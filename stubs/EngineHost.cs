@@ -95,11 +95,11 @@ namespace UnityEngine
             obj.destroyed = true;
             if (obj is GameObject go)
             {
-                go.transform.Detach();
-                foreach (GameObject child in GameObject.scene.Where(c => c.transform.parent == go.transform).ToList())
+                for (int i = go.transform.childCount - 1; i >= 0; i--)
                 {
-                    Remove(child);
+                    Remove(go.transform.GetChild(i).gameObject);
                 }
+                go.transform.parent = null;
                 GameObject.scene.Remove(go);
             }
             else if (obj is Component component)

@@ -293,11 +293,5 @@ namespace UnityEngine
             angle %= 360;
             return angle < 0 ? angle + 360 : angle;
         }
-
-        internal void Detach()
-        {
-            parentTransform?.children.Remove(this);
-            parentTransform = null;
-        }
     }
 }
