@@ -23,7 +23,7 @@ public class GameplayScript : MonoBehaviour
     private int currentTruck = 0;
     void Awake()
     {
-        GameObject resources = Instantiate(Resources.Load("Wood_transport", typeof(GameObject))) as GameObject;
+        Instantiate(Resources.Load("Wood_transport", typeof(GameObject)));
     }
 
     void Start()
