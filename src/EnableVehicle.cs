@@ -26,7 +26,6 @@ public class EnableVehicle : MonoBehaviour
         jeepRB.isKinematic = true;
         isEntered = false;
 
-        GameplayScript a = FindObjectOfType<GameplayScript>();
         firstcamera.SetActive(false);
 
     }
@@ -54,7 +53,6 @@ public class EnableVehicle : MonoBehaviour
     public void EnableVehicles()
     {
         mainCamera.SetActive(false);
-        int a = PlayerPrefs.GetInt("CurrentLevel");
         firstcamera.SetActive(true);
         Crane.GetComponent<Rigidbody>().isKinematic = true;
 
