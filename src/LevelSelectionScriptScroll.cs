@@ -7,8 +7,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour
 	void Start()
 	{
 		Time.timeScale = 1;
-		// totalLevels is read but not used in this variant.
-		int totalLevels = PlayerPrefs.GetInt("totalLevels",1);
 	}
 	
 	/// <summary>
