@@ -7,21 +7,21 @@ public class ColliderForGameOver : MonoBehaviour
     /// <summary>
     /// Static: the first ground hit by any instance ends the game; Start re-arms it.
     /// </summary>
-    static bool isfail;
+    static bool canFail;
     public GameObject FailedImage;
 
     // Use this for initialization
     void Start()
     {
-        isfail = true;
+        canFail = true;
     }
 
     void OnCollisionEnter(Collision other)
     {
 
-        if (other.gameObject.tag == "Ground"&&isfail)
+        if (other.gameObject.tag == "Ground"&&canFail)
         {
-            isfail = false;
+            canFail = false;
             print("adload");
             FailedImage.GetComponent<Image>().enabled = true;
             Invoke("LoadAd", 1.5f);
