@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// J8, J9 and J12 to J14: the level clock, its dialogs and the pause menu.
+/// The level clock, its dialogs and the pause menu.
 /// </summary>
 public class LevelTests : SceneTest
 {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J1 to J7, J10 and J11: the main menu, level selection and the end-of-level dialogs.
+/// The main menu, level selection and the end-of-level dialogs.
 /// </summary>
 public class MenuTests : SceneTest
 {

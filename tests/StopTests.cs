@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J15 to J20: ground hits, the bus stops, boarding passengers and the truck bays.
+/// Ground hits, the bus stops, boarding passengers and the truck bays.
 /// </summary>
 public class StopTests : SceneTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J21 to J32: getting in and out of the vehicles, the crane, the lifter and the guide arrow.
+/// Getting in and out of the vehicles, the crane, the lifter and the guide arrow.
 /// </summary>
 public class VehicleTests : SceneTest
 {
