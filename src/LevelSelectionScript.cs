@@ -15,9 +15,9 @@ public class LevelSelectionScript : MonoBehaviour
 		{
 			locks[i].SetActive(true);
 		}
-		// totalLevels defaults to 1, so the first level is always open; a value above the locks
-		// length would overrun the array.
-		for(int i=0;i<totalLevels;i++)
+		// totalLevels defaults to 1, so the first level is always open; finishing level 15 stores
+		// 16, and no lock stands past the 15th.
+		for(int i=0;i<totalLevels && i<15;i++)
 		{
 			locks[i].SetActive(false);
 		}

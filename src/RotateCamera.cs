@@ -13,7 +13,7 @@ public class RotateCamera : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		transform.Rotate (transform.eulerAngles.x, transform.eulerAngles.y * Time.deltaTime, transform.eulerAngles.z);
+		transform.Rotate (0, transform.eulerAngles.y * Time.deltaTime, 0);
 	}
 	public void gameCompleteCall()
 	{

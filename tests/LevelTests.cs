@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The level clock, its dialogs and the pause menu.
+/// The level clock, its dialogs, the win camera and the pause menu.
 /// </summary>
 public class LevelTests : SceneTest
 {
@@ -133,6 +133,21 @@ public class LevelTests : SceneTest
         gameplay.ShowGameComplete();
         Assert.Equal(4, PlayerPrefs.GetInt("totalLevels"));
         Assert.Equal(3500, PlayerPrefs.GetInt("UserCash"));
+    }
+
+    [Fact]
+    public void WinCameraTurnsAboutItsUpAxisThenCompletesTheLevel()
+    {
+        GameplayScript gameplay = Level();
+        var winCamera = Add<RotateCamera>("WinCamera");
+        winCamera.transform.eulerAngles = new Vector3(10, 30, 5);
+        Frames(10);
+        Assert.Equal(10, winCamera.transform.eulerAngles.x, 3);
+        Assert.Equal(5, winCamera.transform.eulerAngles.z, 3);
+        Assert.True(winCamera.transform.eulerAngles.y > 30);
+        Assert.False(gameplay.GameCompleteDialog.activeSelf);
+        Frames(11);
+        Assert.True(gameplay.GameCompleteDialog.activeSelf);
     }
 
     [Fact]
